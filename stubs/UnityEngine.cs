@@ -29,7 +29,6 @@ public struct Color
 
 public static class Debug
 {
-	// Nothing is rendered here.
 	public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 }
 
@@ -102,7 +101,6 @@ public class Mesh
 	public Vector2[] uv;
 	public int[] triangles;
 
-	// Nothing here reads normals.
 	public void RecalculateNormals() { }
 }
 
