@@ -81,9 +81,10 @@ public class Flame : MonoBehaviour
 				vertices[vertexIndex].z = Mathf.Lerp(vertices[vertexIndex].z,flameLength*(1-Mathf.Pow(0.8f,idx)) * tap,Time.deltaTime * spurtSpeed);
 				vertices[vertexIndex].x = vertices[vertexIndex].x - Input.GetAxis("Mouse X") * 0.02f * tipSpeed;
 				vertices[vertexIndex].y = vertices[vertexIndex].y - Input.GetAxis("Mouse Y") * 0.02f * tipSpeed;
-				// Mathf.Lerp clamps t to 1, so a large rate snaps x straight to the centre.
-				vertices[vertexIndex].x = Mathf.Lerp(vertices[vertexIndex].x,0,Time.deltaTime * (tipSpeed / vertices[vertexIndex].z));
-				vertices[vertexIndex].y = Mathf.Lerp(vertices[vertexIndex].y,0,Time.deltaTime * (tipSpeed / vertices[vertexIndex].z));
+				// Mathf.Lerp clamps t to 1, so a large rate snaps x and y straight back to rest.
+				float ease = (vertices[vertexIndex].z != 0)?Time.deltaTime * tipSpeed / vertices[vertexIndex].z:1;
+				vertices[vertexIndex].x = Mathf.Lerp(vertices[vertexIndex].x,(i < iterations)?-lineWidth:lineWidth,ease);
+				vertices[vertexIndex].y = Mathf.Lerp(vertices[vertexIndex].y,0,ease);
 				i++;
 			}
 			flameMesh.vertices = vertices;

@@ -69,11 +69,12 @@ public class FlameTests
 	public void MouseBendsTheFlame()
 	{
 		Play(0.5f, true, 1, 2);
-		// Both rows move against the axes, twice as far for Mouse Y; ring 0 is centred, the tip lags most.
+		// Both rows move against the axes, twice as far for Mouse Y, keeping their width; the tip lags most.
 		Vector3[] v = Vertices;
 		for (int i = 0; i < 8; i++)
 		{
 			Assert.Equal(v[i].y, v[i].x + v[i + 8].x, 0.0001);
+			Assert.Equal(1, v[i + 8].x - v[i].x, 0.0001);
 			Assert.Equal(v[i].y, v[i + 8].y);
 			if (i == 0) Assert.Equal(0, v[i].y);
 			else Assert.InRange(v[i].y, -1.2f, v[i - 1].y - 0.0001f);
@@ -81,6 +82,10 @@ public class FlameTests
 		float tip = v[7].y;
 		Play(0.5f, true);
 		Assert.InRange(Vertices[7].y, tip + 0.0001f, 0);
+		// Paused: ring 0 stays at rest.
+		Time.deltaTime = 0;
+		flame.Update();
+		Assert.Equal(-0.5f, Vertices[0].x);
 	}
 
 	[Fact]
