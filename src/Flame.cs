@@ -28,11 +28,11 @@ public class Flame : MonoBehaviour
 		GetComponent<MeshFilter>().mesh = flameMesh;
 		// Two rows of vertices: the left edge at -lineWidth takes indices 0 to iterations-1, and
 		// the right edge at +lineWidth takes the next iterations indices.
-		Vector3[] vertices = new Vector3[(int) 2*iterations];
-		Vector2[] uvs = new Vector2[(int) 2*iterations];
+		Vector3[] vertices = new Vector3[2*iterations];
+		Vector2[] uvs = new Vector2[2*iterations];
 		// There are two triangles per quad between neighbouring rings, so 2*(iterations-1)
 		// triangles and three indices each. With 8 iterations that is 14 triangles and 42 indices.
-		int[] triangles = new int[(int) 6*(iterations - 1)];
+		int[] triangles = new int[6*(iterations - 1)];
 		for (i = 0; i < iterations; i++)
 		{
 			float floatIterator = i;
