@@ -1,8 +1,6 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
-[Serializable]
 public class Flame2 : MonoBehaviour
 {
 	public float secondFireDelay;
