@@ -62,7 +62,6 @@ public class Flame : MonoBehaviour
 
 		public virtual void Update()
 		{
-			int i = 0;
 			// Mesh.vertices returns an array that is edited here and written back at the end.
 			Vector3[] vertices = flameMesh.vertices;
             for (int vertexIndex = 0; vertexIndex < vertices.Length; vertexIndex++)
@@ -72,7 +71,7 @@ public class Flame : MonoBehaviour
 				float tap = (Input.GetMouseButton(0))?1:0;
 				// Both edge rows map to the same ring index, so matching left and right vertices
 				// stretch together.
-				float idx = WrapInt(i,iterations);
+				float idx = WrapInt(vertexIndex,iterations);
 				// The target length grows as 1-0.8^idx, so with flameLength 20 the rings sit at 0,
 				// 4, 7.2 and so on. Without the button held the target is zero and the flame pulls
 				// back.
@@ -81,9 +80,8 @@ public class Flame : MonoBehaviour
 				vertices[vertexIndex].y = vertices[vertexIndex].y - Input.GetAxis("Mouse Y") * 0.02f * tipSpeed;
 				// Mathf.Lerp clamps t to 1, so a large rate snaps x and y straight back to rest.
 				float ease = (vertices[vertexIndex].z != 0)?Time.deltaTime * tipSpeed / vertices[vertexIndex].z:1;
-				vertices[vertexIndex].x = Mathf.Lerp(vertices[vertexIndex].x,(i < iterations)?-lineWidth:lineWidth,ease);
+				vertices[vertexIndex].x = Mathf.Lerp(vertices[vertexIndex].x,(vertexIndex < iterations)?-lineWidth:lineWidth,ease);
 				vertices[vertexIndex].y = Mathf.Lerp(vertices[vertexIndex].y,0,ease);
-				i++;
 			}
 			flameMesh.vertices = vertices;
 	}
