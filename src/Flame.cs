@@ -41,13 +41,13 @@ public class Flame : MonoBehaviour
 		for (i = 0; i < 2*(iterations - 1); i++)
 		{
 			int indexToSet = i*3;
-			// The first iterations-1 triangles give th = 0 and the rest give th = 1. For th = 1
+			// The first iterations-1 triangles give half = 0 and the rest give half = 1. For half = 1
 			// the first and last slots swap, so both halves of each quad keep the same winding.
-			int alpha = WrapInt(i,iterations - 1);
-			int th = (i - alpha)/(iterations - 1);
-			triangles[indexToSet + th*2] = alpha + th;
-			triangles[indexToSet + 1] = alpha + 1 + th*(iterations - 1);
-			triangles[indexToSet + 2 - th*2] = alpha + iterations + th;
+			int quad = WrapInt(i,iterations - 1);
+			int half = (i - quad)/(iterations - 1);
+			triangles[indexToSet + half*2] = quad + half;
+			triangles[indexToSet + 1] = quad + 1 + half*(iterations - 1);
+			triangles[indexToSet + 2 - half*2] = quad + iterations + half;
 		}
 			
 		// UVs copy the rest x and z, so texture coordinates stay fixed while Update moves the
